@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MoneyController : MonoBehaviour {
+    public int value;
+}

@@ -1,0 +1,25 @@
+using DG.Tweening;
+using FenveFen;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+public class RestartLevelButton : ButtonClickHandler
+{
+    protected override void OnButtonClick()
+    {
+        Time.timeScale = 1;
+        DOTween.KillAll();
+        MainGameController.Instance.firstPlay = true;
+        if (MainGameController.Instance.finishedClient != null)
+        {
+
+            DOVirtual.DelayedCall(0.2f, () =>
+            {
+                DestroyImmediate(MainGameController.Instance.finishedClient);
+                MainGameController.Instance.finishedClient = null;
+            });
+        }
+        SceneLoader.Instance.SwitchToScene(SceneLoader.Instance.GetCurrentScene());
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BubbleDectroyer : MonoBehaviour
+{
+    public void Destroy()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,59 @@
+using DG.Tweening;
+using System.Collections;
+using UnityEngine;
+
+public class AuntCatSceneController : MonoBehaviour
+{
+	public Animator animatorHippi;
+	public Animator animatorCat;
+
+	void Start()
+	{
+		AudioPlayer.Instance.Stop(0f);
+		AudioController.ReleaseStreams();
+
+		AudioController.PlayMusic("Loop 6 song", null);
+		AudioController.SetMusicVolume(1f);
+		MainGameController.Instance.myltPlayed = true;
+		MainGameController.Instance.finishedClient = null;
+
+		if (MainGameController.Instance.firstPlayAuntCat)
+        {
+			float temp= AudioPlayer.Instance.Play("hp-3", 0f, false);
+			MainGameController.Instance.firstPlayAuntCat = false;
+			PrototypeHelpers.ChangeLevel(FenveFen.Scenes.ShowQueueInSalon, temp+2);
+		}
+        else
+        {
+			animatorHippi.SetTrigger("Idle");
+			float curTemp = AudioPlayer.Instance.Play("hp-5", 0f, false);
+			DOVirtual.DelayedCall(curTemp, () =>
+			{
+				DropKey();
+				DOVirtual.DelayedCall(4, () =>
+				{ 
+					float temp = AudioPlayer.Instance.Play("hp-6", 0f, false);
+					PrototypeHelpers.ChangeLevel(FenveFen.Scenes.OutSalon, temp+1);
+				});
+			});
+		}
+	}
+
+	void DropKey()
+	{
+		animatorCat.SetTrigger("Key");
+		DOVirtual.DelayedCall(3, () =>
+		{
+			animatorHippi.SetTrigger("TakeKeys");
+		});
+	}
+
+	IEnumerator Worry()
+	{
+		while (true)
+		{
+			animatorHippi.SetTrigger("Worry");
+			yield return new WaitForSeconds(10);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlateDropController : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}
