@@ -147,8 +147,8 @@ public class OutInStreetSceneController2 : MonoBehaviour
             }
             else if (indexGreeting == 2)
             {
-                currentPartner.gameObject.GetComponent<AMalePerson>().GoToPosPartner(start_pos_part, KindOfGreeting.ON_KNEE);
-                kindOfGreeting = KindOfGreeting.ON_KNEE;
+                currentPartner.gameObject.GetComponent<AMalePerson>().GoToPosPartner(start_pos_part, KindOfGreeting.CONGRATULATION);
+                kindOfGreeting = KindOfGreeting.CONGRATULATION;
             }
         }
     }

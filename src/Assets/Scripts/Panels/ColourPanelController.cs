@@ -1,4 +1,3 @@
-using Libs.Enums;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Libs.Enums;
 using System.Collections.Generic;
 using UnityEngine;
 

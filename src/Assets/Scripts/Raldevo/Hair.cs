@@ -155,7 +155,7 @@ public class Hair : MonoBehaviour
     {
         switch (sexPers)
         {
-            case Sex.man:
+            case Sex.male:
                 if (maleSounds.ContainsKey(animation))
                     if (!AudioPlayer.Instance.IsSoundPlaying(maleSounds[animation]))
                         AudioPlayer.Instance.Play(maleSounds[animation]);

@@ -1,0 +1,32 @@
+using System.Linq;
+using UnityEngine;
+
+// Blank placeholder art and sounds, named as the code names them, registered where Resources.Load looks.
+public static class Assets
+{
+    // Every placeholder sound lasts this long.
+    public const float SoundLength = 2f;
+
+    static readonly string[] sounds = {
+        "bormot", "tolpa vozle dvery", "audience", "explosion", "primerka", "poyavlenie ikonok", "hippiOooohhh", "hippiXixixi",
+        "pokraska volos 1", "volosi", "noznizi", "fen", "pokraska volos", "pena", "balzam", "ployka", "mashinka", "utuzok", "mozalka", "duss",
+        "femaleAmaze", "femaleNedovolniy", "femalePleasure", "femalePleasure2", "maleAmaze", "maleNedovolnyi", "malePleasure2", "malePleasure1"
+    };
+
+    public static void Register()
+    {
+        foreach (string name in sounds.Concat(Enumerable.Range(1, 53).Select(i => "hp-" + i)))
+            Resources.Register("Sounds/" + name, Sound(name));
+        Resources.Register("Tutorial/Finger", Sprite("Finger"));
+    }
+
+    public static AudioClip Sound(string name) { return AudioClip.Create(name, (int)(SoundLength * 44100), 1, 44100, false); }
+
+    // A blank sprite of the given size in world units, its pivot as Unity gives it (0..1).
+    public static Sprite Sprite(string name, float width = 1f, float height = 1f, float pivotX = 0.5f, float pivotY = 0.5f)
+    {
+        Sprite sprite = UnityEngine.Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, width * 100f, height * 100f), new Vector2(pivotX, pivotY), 100f);
+        sprite.name = name;
+        return sprite;
+    }
+}

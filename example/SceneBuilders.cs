@@ -1,0 +1,12 @@
+using UnityEngine;
+
+// The scenes in the build, each made by the Create of its builder in Scenes/.
+public static class SceneBuilders
+{
+    public static void Register()
+    {
+        World.RegisterScene("Menu", Menu.Create);
+        World.RegisterScene("AuntCat", AuntCat.Create);
+        World.RegisterScene("ShowQueueInSalon", ShowQueueInSalon.Create);
+    }
+}

@@ -1,0 +1,6 @@
+public enum KindOfGreeting
+{
+    KNIKSON,
+    IN_FAINT,
+    CONGRATULATION
+}

@@ -1,0 +1,5 @@
+public enum Sex
+{
+    male,
+    female
+}

@@ -1,0 +1,10 @@
+namespace OBTAVEL_Tutorials
+{
+    public enum Directions
+    {
+        Left,
+        Right,
+        Up,
+        Down
+    }
+}

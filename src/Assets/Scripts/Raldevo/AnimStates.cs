@@ -1,0 +1,9 @@
+public enum AnimStates
+{
+    None,
+    Idel,
+    Amaze,
+    Discontent,
+    Pleasure,
+    Fen
+}

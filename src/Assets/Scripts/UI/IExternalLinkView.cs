@@ -1,0 +1,6 @@
+namespace FenveFen
+{
+	// a panel that shows external links
+	public interface IExternalLinkView {
+	}
+}

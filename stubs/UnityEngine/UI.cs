@@ -1,0 +1,184 @@
+// Stand-in for Unity's UnityEngine.Events, UnityEngine.UI, UnityEngine.EventSystems and UnityEngine.SceneManagement.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        internal abstract UnityEventBase Copy();
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToList())
+                call();
+        }
+
+        internal override UnityEventBase Copy()
+        {
+            UnityEvent copy = (UnityEvent)MemberwiseClone();
+            copy.listeners = new List<UnityAction>(listeners);
+            return copy;
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToList())
+                call(arg0);
+        }
+
+        internal override UnityEventBase Copy()
+        {
+            UnityEvent<T0> copy = (UnityEvent<T0>)MemberwiseClone();
+            copy.listeners = new List<UnityAction<T0>>(listeners);
+            return copy;
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+
+        public bool IsInteractable() { return interactable && enabled; }
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool on = true;
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value)
+                    return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public float value;
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class ScrollRect : Behaviour
+    {
+        public RectTransform content;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position;
+        public GameObject pointerDrag;
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+
+    // The host is the input module: it calls the handlers and says whether the pointer is on UI.
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        public static bool pointerOnUI;
+
+        void OnEnable() { current = this; }
+
+        public bool IsPointerOverGameObject() { return pointerOnUI; }
+
+        public bool IsPointerOverGameObject(int pointerId) { return pointerOnUI; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene { name = World.ActiveScene }; }
+
+        public static void LoadScene(string sceneName) { World.RequestScene(sceneName); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return World.RequestScene(sceneName); }
+    }
+}
