@@ -18,7 +18,21 @@ public static class Assets
         foreach (string name in sounds.Concat(Enumerable.Range(1, 53).Select(i => "hp-" + i)))
             Resources.Register("Sounds/" + name, Sound(name));
         Resources.Register("Tutorial/Finger", Sprite("Finger"));
+        foreach (string folder in accessoryFolders)
+            for (int i = 1; i <= 3; i++)
+                Resources.Register("Accessory/" + folder + "/" + i, Sprite(folder.Substring(folder.IndexOf('/') + 1) + " " + i));
     }
+
+    // Where the panels load the ties, bows and glasses of each kind (Busi, Bant, Glasses) for boys and girls.
+    static readonly string[] accessoryFolders = { "boys/cravats", "girls/busi", "boys/shlaps", "girls/bants", "boys/glasses", "girls/glasses" };
+
+    public static Sprite[] Accessories(bool female, int kind)
+    {
+        return Resources.LoadAll<Sprite>("Accessory/" + accessoryFolders[kind * 2 + (female ? 1 : 0)]);
+    }
+
+    // A curl grows up from its root (the pivot at its bottom), one unit and a half long.
+    public static readonly Sprite Curl = Sprite("curl", 0.4f, 1.5f, 0.5f, 0f);
 
     public static AudioClip Sound(string name) { return AudioClip.Create(name, (int)(SoundLength * 44100), 1, 44100, false); }
 

@@ -26,6 +26,7 @@ public static class Host
         if (print != null)
             World.OnPrint += print;
         Assets.Register();
+        Characters.Register();
         SceneBuilders.Register();
         World.LoadSceneNow("Menu");
     }
@@ -81,6 +82,9 @@ public static class Host
                 break;
             case "event":
                 Event(words);
+                break;
+            case "dump" when args.Length == 0:
+                World.Print("roots: " + string.Join(", ", World.SceneObjects().Where(go => go.transform.parent == null).Select(go => go.name)));
                 break;
             case "dump":
                 GameObject target = Find(args);

@@ -8,5 +8,7 @@ public static class SceneBuilders
         World.RegisterScene("Menu", Menu.Create);
         World.RegisterScene("AuntCat", AuntCat.Create);
         World.RegisterScene("ShowQueueInSalon", ShowQueueInSalon.Create);
+        World.RegisterScene("OutSalon", OutSalon.Create);
+        World.RegisterScene("InSalon", InSalon.Create);
     }
 }
