@@ -8,7 +8,7 @@ public class StoryTests
     {
         Play.Boot("click Play\nwait 3.9");
         Assert.Equal("AuntCat", World.ActiveScene);
-        Host.Wait(3.4);
+        Host.Wait(3.4f);
         Assert.Equal("ShowQueueInSalon", World.ActiveScene);
         Assert.Equal(new[] { "Hand", "Idle1" }, new[] { Host.Find("Person0").GetComponent<Animator>().triggers[0], Host.Find("Person1").GetComponent<Animator>().triggers[0] });
         Host.Wait(1);
