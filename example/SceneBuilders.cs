@@ -10,5 +10,6 @@ public static class SceneBuilders
         World.RegisterScene("ShowQueueInSalon", ShowQueueInSalon.Create);
         World.RegisterScene("OutSalon", OutSalon.Create);
         World.RegisterScene("InSalon", InSalon.Create);
+        World.RegisterScene("PayScene", PayScene.Create);
     }
 }
