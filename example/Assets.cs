@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -21,6 +22,12 @@ public static class Assets
     }
 
     public static AudioClip Sound(string name) { return AudioClip.Create(name, (int)(SoundLength * 44100), 1, 44100, false); }
+
+    // A phrase in English and in Russian, each clip named by its language.
+    public static List<AudioClips> Phrases(string name)
+    {
+        return new[] { SystemLanguage.English, SystemLanguage.Russian }.Select(l => new AudioClips { language = l, clip = Sound(name + " " + l) }).ToList();
+    }
 
     // A blank sprite of the given size in world units, its pivot as Unity gives it (0..1).
     public static Sprite Sprite(string name, float width = 1f, float height = 1f, float pivotX = 0.5f, float pivotY = 0.5f)

@@ -144,14 +144,18 @@ public static class Host
             return;
         Button button = go.GetComponent<Button>();
         Toggle toggle = go.GetComponent<Toggle>();
-        if (!go.activeInHierarchy || (button == null && toggle == null))
-            Report(name + " is not an active button or toggle");
+        IPointerClickHandler[] handlers = go.GetComponents<IPointerClickHandler>();
+        if (!go.activeInHierarchy || (button == null && toggle == null && handlers.Length == 0))
+            Report(name + " is not an active button, toggle or click handler");
         else if (button != null && !button.IsInteractable())
             Report(name + " is not interactable");
         else if (button != null)
             button.onClick.Invoke();
-        else
+        else if (toggle != null)
             toggle.isOn = !toggle.isOn;
+        else
+            foreach (IPointerClickHandler handler in handlers)
+                handler.OnPointerClick(Pointer());
     }
 
     static void PointerDown(string name)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using FenveFen;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -25,6 +26,21 @@ public static class Menu
             toggle.Add<ButtonClickSound>();
         }
         Build.Button("Play", canvas, 0f, -500f, typeof(GoToSceneButton), typeof(ButtonClickSound)).GetComponent<GoToSceneButton>().target = Scenes.AuntCat;
+
+        PanelBuy panel = Build.UI("PanelBuy", canvas, 0f, 0f, typeof(PanelBuy), typeof(AudioSource)).GetComponent<PanelBuy>();
+        panel.source = panel.GetComponent<AudioSource>();
+        panel.audio = Assets.Phrases("Remove ads");
+        panel.pannel = Build.UI("Pannel", panel.transform, 0f, 0f).GetComponent<RectTransform>();
+        panel.pannel.localScale = Vector3.zero;
+        Build.Button("Close", panel.pannel, 400f, 300f).onClick.AddListener(panel.On_Close);
+        Button buy = Build.Button("Buy", panel.pannel, 0f, -300f);
+        buy.onClick.AddListener(panel.On_Buy);
+        foreach (string part in new[] { "Icon", "Label", "Price" })
+            Build.UI(part, buy.transform, 0f, 0f, typeof(Image));
+        PurchaseController remove = Build.Button("RemoveAds", canvas, 400f, -800f, typeof(PurchaseController)).GetComponent<PurchaseController>();
+        remove.panelBuy = panel;
+        remove.buttonsBuy = new List<GameObject> { buy.gameObject };
+        remove.GetComponent<Button>().onClick.AddListener(remove.ShowPanel);
 
         GameObject hippi = Build.Object("Hippi", null, 0f, 0f, typeof(Animator));
         Build.Sprite(hippi, "hippi");

@@ -17,6 +17,7 @@ public class PurchaseController : MonoBehaviour
     bool panelShowed;
     private void Awake()
     {
+        BillingManager.OnPurchaseSucceded += OnPurchaseSucceded;
     }
     void Start()
     {
@@ -26,6 +27,12 @@ public class PurchaseController : MonoBehaviour
 
     private void OnDestroy()
     {
+        BillingManager.OnPurchaseSucceded -= OnPurchaseSucceded;
+    }
+
+    void OnPurchaseSucceded(BillingManager.Products product, bool is_consumable)
+    {
+        OnBuyADS(ManagerGoogle.Instance.IsAdmobEnabled());
     }
     private void OnMouseDown()
     {
