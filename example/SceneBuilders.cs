@@ -11,5 +11,6 @@ public static class SceneBuilders
         World.RegisterScene("OutSalon", OutSalon.Create);
         World.RegisterScene("InSalon", InSalon.Create);
         World.RegisterScene("PayScene", PayScene.Create);
+        World.RegisterScene("PurchaseScene", PurchaseScene.Create);
     }
 }
