@@ -87,6 +87,10 @@ public static class Host
                 if (target != null)
                     World.Print(Dump(target).TrimEnd());
                 break;
+            case "ads":
+                if (!Ads(words.Skip(1).ToArray()))
+                    Report("unknown command: " + line);
+                break;
             default:
                 Report("unknown command: " + line);
                 break;
@@ -203,6 +207,31 @@ public static class Host
         Press(pointer, false, false);
     }
 
+    // Makes a request of the game's ads bridge as the game would (a children's game: child-directed, for families).
+    static bool Ads(string[] w)
+    {
+        bool home = w.Length == 3 && w[2] == "home" || w.Length == 2 && w[1] == "home";
+        AdsInterop.AdPosition pos = 0;
+        AdsInterop.AdSize size = 0;
+        bool place = w.Length == 4 && w[1] == "refresh" && Enum.TryParse(w[2], out pos) && Enum.TryParse(w[3], out size);
+        switch (string.Join(" ", w.Take(place ? 2 : w.Length)))
+        {
+            case "init": AdsInterop.OnInitialiseAds?.Invoke(ManagerGoogle.Instance.IsAdmobEnabled(), true, true); break;
+            case "banner show": case "banner show home": AdsInterop.OnShowBannerAd?.Invoke(home); break;
+            case "banner hide": AdsInterop.OnHideBannerAd?.Invoke(); break;
+            case "banner refresh" when place: AdsInterop.OnRefreshBannerAd?.Invoke(pos, size); break;
+            case "native show": case "native show home": AdsInterop.OnShowNativeAd?.Invoke(home); break;
+            case "native hide": AdsInterop.OnHideNativeAd?.Invoke(); break;
+            case "native refresh" when place: AdsInterop.OnRefreshNativeAd?.Invoke(pos, size); break;
+            case "interstitial": case "interstitial home": AdsInterop.OnShowInterstitialAd?.Invoke(home); break;
+            case "rewarded": case "rewarded home": AdsInterop.OnShowRewarded?.Invoke(home); break;
+            case "disable": AdsInterop.OnDisableAds?.Invoke(); break;
+            case "enable": AdsInterop.OnEnableAds?.Invoke(); break;
+            default: return false;
+        }
+        return true;
+    }
+
     // Calls a method on an object the way an animation event does (SendMessage).
     static void Event(string[] words)
     {
@@ -222,6 +251,8 @@ public static class Host
         line.Append(" pos=" + t.position);
         if (t.localScale != Vector3.one)
             line.Append(" scale=" + t.localScale);
+        if (t is RectTransform rt && (rt.sizeDelta != new Vector2(100f, 100f) || rt.anchorMin != new Vector2(0.5f, 0.5f)))
+            line.Append(" size=" + rt.sizeDelta + " anchor=" + rt.anchorMin);
         if (Mathf.Abs(t.eulerAngles.z) > 0.01f)
             line.Append(" rot=" + t.eulerAngles.z.ToString("0.#", CultureInfo.InvariantCulture));
         foreach (Component c in go.GetComponents<Component>())

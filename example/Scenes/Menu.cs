@@ -24,6 +24,7 @@ public static class Menu
             toggle.Add<AudioToggle>().ToggleType = type;
             toggle.Add<ButtonClickSound>();
         }
+        Build.UI("BannerPanel", canvas, 0f, 0f, typeof(BannerPanelController));
         Build.Button("Play", canvas, 0f, -500f, typeof(GoToSceneButton), typeof(ButtonClickSound)).GetComponent<GoToSceneButton>().target = Scenes.AuntCat;
 
         GameObject hippi = Build.Object("Hippi", null, 0f, 0f, typeof(Animator));

@@ -1,5 +1,6 @@
 // Stand-in for the ad network SDK wrappers (shared by the five networks): shows nothing, prints what it would show.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -72,7 +73,8 @@ public abstract class StubAdProvider : IAdProvider
         {
             ids[param.Key] = param.Value;
         }
-        LogMessage("init, ads_enabled = " + ads_enabled + ", children_tagged = " + children_tagged + ", for_families = " + for_families);
+        Debug.Log(network + ": init, ads_enabled = " + ads_enabled + ", children_tagged = " + children_tagged + ", for_families = " + for_families
+            + ", ids " + string.Join(", ", settings.Select(p => p.Key + " = " + p.Value)));
         UpdateReady();
     }
 
@@ -248,14 +250,6 @@ public abstract class StubAdProvider : IAdProvider
         if (OnEventOccured != null)
         {
             OnEventOccured(network + " " + what);
-        }
-    }
-
-    private void LogMessage(string message)
-    {
-        if (OnMessageLogged != null)
-        {
-            OnMessageLogged(network + ": " + message, false);
         }
     }
 }
