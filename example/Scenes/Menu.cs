@@ -25,6 +25,7 @@ public static class Menu
             toggle.Add<AudioToggle>().ToggleType = type;
             toggle.Add<ButtonClickSound>();
         }
+        Build.UI("BannerPanel", canvas, 0f, 0f, typeof(BannerPanelController));
         Build.Button("Play", canvas, 0f, -500f, typeof(GoToSceneButton), typeof(ButtonClickSound)).GetComponent<GoToSceneButton>().target = Scenes.AuntCat;
 
         PanelBuy panel = Build.UI("PanelBuy", canvas, 0f, 0f, typeof(PanelBuy), typeof(AudioSource)).GetComponent<PanelBuy>();
