@@ -13,8 +13,14 @@ public static class Assets
         "femaleAmaze", "femaleNedovolniy", "femalePleasure", "femalePleasure2", "maleAmaze", "maleNedovolnyi", "malePleasure2", "malePleasure1"
     };
 
+    // Prefabs the salon's ComponentsController and InSalonSceneController hand out.
+    public static GameObject HairPart, Foam, Explosion;
+
     public static void Register()
     {
+        HairPart = World.Asset(() => new GameObject("HairPart", typeof(SpriteRenderer), typeof(HairPartDestroyer)));
+        Foam = World.Asset(() => new GameObject("Foam", typeof(Animator), typeof(SpriteRenderer), typeof(BubbleDectroyer)) { tag = "Foam" });
+        Explosion = World.Asset(() => new GameObject("Explosion", typeof(ParticleSystem), typeof(DestroyParticles)));
         foreach (string name in sounds.Concat(Enumerable.Range(1, 53).Select(i => "hp-" + i)))
             Resources.Register("Sounds/" + name, Sound(name));
         Resources.Register("Tutorial/Finger", Sprite("Finger"));

@@ -8,5 +8,6 @@ public static class SceneBuilders
         World.RegisterScene("Menu", Menu.Create);
         World.RegisterScene("AuntCat", AuntCat.Create);
         World.RegisterScene("ShowQueueInSalon", ShowQueueInSalon.Create);
+        World.RegisterScene("HippiLevel", HippiLevel.Create);
     }
 }
