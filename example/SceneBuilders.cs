@@ -12,5 +12,6 @@ public static class SceneBuilders
         World.RegisterScene("InSalon", InSalon.Create);
         World.RegisterScene("PayScene", PayScene.Create);
         World.RegisterScene("PurchaseScene", PurchaseScene.Create);
+        World.RegisterScene("HippiLevel", HippiLevel.Create);
     }
 }
