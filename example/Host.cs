@@ -80,6 +80,10 @@ public static class Host
                 SceneManager.LoadScene(args);
                 World.Step(FrameTime);
                 break;
+            case "screen":
+                Screen.width = (int)Number(words[1]);
+                Screen.height = (int)Number(words[2]);
+                break;
             case "event":
                 Event(words);
                 break;
@@ -253,6 +257,8 @@ public static class Host
             s.Append(" text=\"" + text.text + "\"");
         if (c is TextMesh mesh)
             s.Append(" text=\"" + mesh.text + "\"");
+        if (c is Camera camera)
+            s.Append(" size=" + camera.orthographicSize.ToString(CultureInfo.InvariantCulture));
         if (c is Animator animator && animator.triggers.Count > 0)
             s.Append(" triggers=[" + string.Join(",", animator.triggers) + "]");
         if (c is Selectable selectable && !selectable.interactable)

@@ -64,6 +64,7 @@ public static class InSalon
 
         Button ok = Build.Button("OK", canvas, 430f, 850f);
         ok.onClick.AddListener(salon.FinishLevel);
+        Build.Button("Screenshot", canvas, -430f, 850f).onClick.AddListener(salon.ScreenShort);
         instruments._right = right;
         instruments._left = left;
         instruments._OK = ok;

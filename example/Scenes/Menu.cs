@@ -45,5 +45,10 @@ public static class Menu
         GameObject hippi = Build.Object("Hippi", null, 0f, 0f, typeof(Animator));
         Build.Sprite(hippi, "hippi");
         hippi.Add<HippiMenuController>();
+
+        Build.UI("FPS", canvas, -400f, 900f, typeof(ShowFPS));
+        GameObject loading = Build.UI("Loading", canvas, 0f, 0f, typeof(FadeContentEnabler));
+        Build.UI("LoadingImage", loading.transform, 0f, 0f, typeof(Image));
+        Build.Object("DrawLine", null, 0f, 0f, typeof(LineRenderer)).Add<DrawLine>().stars_1 = World.Asset(() => Build.Object("Stars", null, 0f, 0f, typeof(ParticleSystem))).GetComponent<ParticleSystem>();
     }
 }

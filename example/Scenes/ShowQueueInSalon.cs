@@ -5,7 +5,7 @@ public static class ShowQueueInSalon
 {
     public static void Create()
     {
-        Build.Camera();
+        Build.Camera().Add<C_CamTransformTo3x4>().size = 7.5f;
         ShowQueueInSalonSceneController controller = Build.Object("ShowQueueInSalonSceneController").Add<ShowQueueInSalonSceneController>();
         for (int i = 0; i < 8; i++)
         {
@@ -13,5 +13,10 @@ public static class ShowQueueInSalon
             Build.Sprite(person, "queue person");
             controller.persAnimators.Add(person.GetComponent<Animator>());
         }
+        GameObject peppa = Build.Object("Peppa", null, 4f, -5f, typeof(Animator), typeof(SpritesReorder));
+        SpritesReorder reorder = peppa.GetComponent<SpritesReorder>();
+        reorder.ToReorder.Add(Build.Sprite(peppa, "peppa"));
+        reorder.LayerIndex = 2;
+        peppa.Add<Peppa>();
     }
 }

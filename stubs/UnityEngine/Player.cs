@@ -131,10 +131,10 @@ namespace UnityEngine
     {
         static string dataPath;
 
-        // The player's folder for saved data; the host and tests may point it elsewhere.
+        // The player's folder for saved data (there, as on a device, once asked for); the host and tests may point it elsewhere.
         public static string persistentDataPath
         {
-            get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HairSalon"); }
+            get { return Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HairSalon")).FullName; }
             set { dataPath = value; }
         }
 
