@@ -136,7 +136,7 @@ public static class InSalon
                 Build.UI("IconShadow", item.transform, 0f, 0f, typeof(Image));
                 item.Add<AccessoryController>();
             }
-            panel.AddComponent(controller).Set("childHolder", items.transform);
+            panel.AddComponent(controller).Set("childHolder", items.transform).Set("animation", panel.GetComponent<Animator>());
             return panel;
         });
     }
