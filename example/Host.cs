@@ -162,12 +162,18 @@ public static class Host
         else if (button != null && !button.IsInteractable())
             Report(name + " is not interactable");
         else if (button != null)
-            button.onClick.Invoke();
+            World.Guard("click " + name, () => { button.onClick.Invoke(); return null; });
         else if (toggle != null)
-            toggle.isOn = !toggle.isOn;
+            World.Guard("click " + name, () => { toggle.isOn = !toggle.isOn; return null; });
         else
-            foreach (IPointerClickHandler handler in handlers)
-                handler.OnPointerClick(Pointer());
+            Send<IPointerClickHandler>(go, handler => handler.OnPointerClick(Pointer()));
+    }
+
+    // Calls an object's handlers as Unity's event system does: an exception is logged and play goes on.
+    static void Send<T>(GameObject go, Action<T> call)
+    {
+        foreach (T handler in go.GetComponents<T>())
+            World.Guard(typeof(T).Name, () => { call(handler); return null; });
     }
 
     static void PointerDown(string name)
@@ -176,8 +182,7 @@ public static class Host
         if (go == null)
             return;
         pointer = go.transform.position;
-        foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
-            handler.OnPointerDown(Pointer());
+        Send<IPointerDownHandler>(go, handler => handler.OnPointerDown(Pointer()));
         Press(pointer, true, go.transform is RectTransform);
     }
 
@@ -187,18 +192,12 @@ public static class Host
         if (dragged == null)
             return;
         pointer = dragged.transform.position;
-        foreach (IBeginDragHandler handler in dragged.GetComponents<IBeginDragHandler>())
-            handler.OnBeginDrag(Pointer());
+        Send<IBeginDragHandler>(dragged, handler => handler.OnBeginDrag(Pointer()));
         Press(pointer, true, dragged.transform is RectTransform);
-        Glide(to, () =>
-        {
-            foreach (IDragHandler handler in dragged.GetComponents<IDragHandler>())
-                handler.OnDrag(Pointer());
-        });
+        Glide(to, () => Send<IDragHandler>(dragged, handler => handler.OnDrag(Pointer())));
         for (int i = 0; i < 40; i++)
         {
-            foreach (IDragHandler handler in dragged.GetComponents<IDragHandler>())
-                handler.OnDrag(Pointer());
+            Send<IDragHandler>(dragged, handler => handler.OnDrag(Pointer()));
             Step();
         }
     }
@@ -211,10 +210,8 @@ public static class Host
             Report("drop without a drag");
             return;
         }
-        foreach (IDropHandler handler in target.GetComponents<IDropHandler>())
-            handler.OnDrop(Pointer());
-        foreach (IEndDragHandler handler in dragged.GetComponents<IEndDragHandler>())
-            handler.OnEndDrag(Pointer());
+        Send<IDropHandler>(target, handler => handler.OnDrop(Pointer()));
+        Send<IEndDragHandler>(dragged, handler => handler.OnEndDrag(Pointer()));
         dragged = null;
         Press(pointer, false, false);
     }
