@@ -85,6 +85,7 @@ public static class InSalon
         instruments.scrollGlassesPanel = AccessoryPanel("GlassesPanel", typeof(GlassesPanelController), "Glasses");
         instruments.colorPanel = Build.UI("ColourPanel", canvas, 0f, -570f, typeof(Animator));
         ColourPanelController colourPanel = instruments.colorPanel.Add<ColourPanelController>();
+        colourPanel.animation = instruments.colorPanel.GetComponent<Animator>();
         for (int i = 0; i < colours.Length; i++)
             colourPanel.Set(colours[i], Build.Button(colours[i].Substring(1), instruments.colorPanel.transform, -500f + 100f * i, 0f));
 
@@ -137,6 +138,7 @@ public static class InSalon
                 item.Add<AccessoryController>();
             }
             panel.AddComponent(controller).Set("childHolder", items.transform);
+            panel.GetComponent<APanelController>().animation = panel.GetComponent<Animator>();
             return panel;
         });
     }
