@@ -52,6 +52,11 @@ public static class InSalon
         scrolling.buttons = buttons;
         scrolling.scroll = bar.GetComponent<ScrollRect>();
         scrolling.scroll.content = scrolling.panel;
+        EventTrigger barDrag = bar.Add<EventTrigger>();
+        barDrag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.BeginDrag });
+        barDrag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.EndDrag });
+        barDrag.triggers[0].callback.AddListener(data => scrolling.StartDrag());
+        barDrag.triggers[1].callback.AddListener(data => scrolling.EndDrag());
         Button right = Build.Button("Right", canvas, 480f, -820f);
         Button left = Build.Button("Left", canvas, -480f, -820f);
         right.onClick.AddListener(scrolling.ToRightScrollTap);
@@ -85,8 +90,23 @@ public static class InSalon
         instruments.scrollGlassesPanel = AccessoryPanel("GlassesPanel", typeof(GlassesPanelController), "Glasses");
         instruments.colorPanel = Build.UI("ColourPanel", canvas, 0f, -570f, typeof(Animator));
         ColourPanelController colourPanel = instruments.colorPanel.Add<ColourPanelController>();
+        colourPanel.animation = instruments.colorPanel.GetComponent<Animator>();
+        GameObject colourScroll = Build.UI("ColourScroll", instruments.colorPanel.transform, 0f, 0f, typeof(ScrollRect));
+        GameObject strip = Build.UI("Colours", colourScroll.transform, 0f, 0f);
         for (int i = 0; i < colours.Length; i++)
-            colourPanel.Set(colours[i], Build.Button(colours[i].Substring(1), instruments.colorPanel.transform, -500f + 100f * i, 0f));
+            colourPanel.Set(colours[i], Build.Button(colours[i].Substring(1), strip.transform, -500f + 100f * i, 0f));
+        ScrollingColourController colourScrolling = colourScroll.Add<ScrollingColourController>();
+        colourScrolling.panel = (RectTransform)strip.transform;
+        colourScrolling.center = (RectTransform)Build.UI("ColourCenter", colourScroll.transform, -500f, 0f).transform;
+        colourScrolling.buttons = strip.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
+        colourScrolling.scroll = colourScroll.GetComponent<ScrollRect>();
+        colourScrolling.scroll.content = colourScrolling.panel;
+        Button colourRight = Build.Button("ColourRight", instruments.colorPanel.transform, 600f, 0f);
+        Button colourLeft = Build.Button("ColourLeft", instruments.colorPanel.transform, -600f, 0f);
+        colourRight.onClick.AddListener(colourScrolling.ToRightScrollTap);
+        colourLeft.onClick.AddListener(colourScrolling.ToLeftScrollTap);
+        colourScrolling.btnRight = colourRight.gameObject;
+        colourScrolling.btnLeft = colourLeft.gameObject;
 
         GameObject accessory = Build.UI("Accessory", canvas, 0f, 0f, typeof(Image));
         accessory.GetComponent<Image>().enabled = false;
@@ -128,6 +148,9 @@ public static class InSalon
         {
             GameObject panel = Build.UI(name, null, 0f, 0f, typeof(Animator));
             GameObject items = Build.UI("Items", panel.transform, 0f, 0f);
+            ScrollingScrollBarController scrolling = panel.Add<ScrollingScrollBarController>();
+            scrolling.scrollBar = Build.UI("Scrollbar", panel.transform, 0f, -120f, typeof(Scrollbar)).GetComponent<Scrollbar>();
+            scrolling.panel = (RectTransform)items.transform;
             for (int i = 0; i < 3; i++)
             {
                 GameObject item = Build.UI(tag + " " + i, items.transform, -200f + 200f * i, 0f);
@@ -136,7 +159,7 @@ public static class InSalon
                 Build.UI("IconShadow", item.transform, 0f, 0f, typeof(Image));
                 item.Add<AccessoryController>();
             }
-            panel.AddComponent(controller).Set("childHolder", items.transform);
+            panel.AddComponent(controller).Set("childHolder", items.transform).Set("animation", panel.GetComponent<Animator>());
             return panel;
         });
     }

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
@@ -115,15 +116,47 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
+    // Left to right, the handle's size left out: dragging puts the value at the pointer's place along the bar.
+    public class Scrollbar : Selectable, IDragHandler
     {
         public float value;
+
+        public void OnDrag(PointerEventData eventData)
+        {
+            if (IsInteractable() && isActiveAndEnabled)
+            {
+                Rect rect = ((RectTransform)transform).rect;
+                value = Mathf.Clamp01((ScrollRect.Local(transform, eventData).x - rect.x) / rect.width);
+            }
+        }
     }
 
+    // Moves its content by the pointer's movement while it is active (no elasticity, no inertia).
     [RequireComponent(typeof(RectTransform))]
-    public class ScrollRect : Behaviour
+    public class ScrollRect : Behaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public RectTransform content;
+        Vector2 pointerStart, contentStart;
+        bool dragging;
+
+        internal static Vector2 Local(Transform view, PointerEventData eventData) { return view.InverseTransformPoint(Camera.main.ScreenToWorldPoint(eventData.position)); }
+
+        public void OnBeginDrag(PointerEventData eventData)
+        {
+            if (!isActiveAndEnabled)
+                return;
+            pointerStart = Local(transform, eventData);
+            contentStart = content.anchoredPosition;
+            dragging = true;
+        }
+
+        public void OnDrag(PointerEventData eventData)
+        {
+            if (dragging && isActiveAndEnabled)
+                content.anchoredPosition = contentStart + Local(transform, eventData) - pointerStart;
+        }
+
+        public void OnEndDrag(PointerEventData eventData) { dragging = false; }
     }
 }
 
@@ -150,6 +183,32 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+
+    public enum EventTriggerType { BeginDrag, EndDrag }
+
+    // Calls the entries set for an event, as wired in the inspector.
+    public class EventTrigger : MonoBehaviour, IBeginDragHandler, IEndDragHandler
+    {
+        public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (Entry entry in triggers.Where(e => e.eventID == id))
+                entry.callback.Invoke(eventData);
+        }
+
+        public void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
+
+        public void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
+    }
 
     // The host is the input module: it calls the handlers and says whether the pointer is on UI.
     public class EventSystem : MonoBehaviour
