@@ -134,7 +134,7 @@ namespace UnityEngine
         // The player's folder for saved data (there, as on a device, once asked for); the host and tests may point it elsewhere.
         public static string persistentDataPath
         {
-            get { return Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HairSalon")).FullName; }
+            get { return Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "HairSalon")).FullName; }
             set { dataPath = value; }
         }
 
