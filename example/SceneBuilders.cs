@@ -10,5 +10,7 @@ public static class SceneBuilders
         World.RegisterScene("ShowQueueInSalon", ShowQueueInSalon.Create);
         World.RegisterScene("OutSalon", OutSalon.Create);
         World.RegisterScene("InSalon", InSalon.Create);
+        World.RegisterScene("OutInStreet", OutInStreet.Create);
+        World.RegisterScene("OutInStreet2", OutInStreet2.Create);
     }
 }

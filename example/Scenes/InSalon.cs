@@ -64,6 +64,7 @@ public static class InSalon
 
         Button ok = Build.Button("OK", canvas, 430f, 850f);
         ok.onClick.AddListener(salon.FinishLevel);
+        Build.Button("Restart", canvas, -430f, 850f, typeof(RestartLevelButton));
         instruments._right = right;
         instruments._left = left;
         instruments._OK = ok;
