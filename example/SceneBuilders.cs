@@ -13,5 +13,7 @@ public static class SceneBuilders
         World.RegisterScene("PayScene", PayScene.Create);
         World.RegisterScene("PurchaseScene", PurchaseScene.Create);
         World.RegisterScene("HippiLevel", HippiLevel.Create);
+        World.RegisterScene("OutInStreet", OutInStreet.Create);
+        World.RegisterScene("OutInStreet2", OutInStreet2.Create);
     }
 }

@@ -69,7 +69,8 @@ public static class InSalon
 
         Button ok = Build.Button("OK", canvas, 430f, 850f);
         ok.onClick.AddListener(salon.FinishLevel);
-        Build.Button("Screenshot", canvas, -430f, 850f).onClick.AddListener(salon.ScreenShort);
+        Build.Button("Screenshot", canvas, -430f, 700f).onClick.AddListener(salon.ScreenShort);
+        Build.Button("Restart", canvas, -430f, 850f, typeof(RestartLevelButton));
         instruments._right = right;
         instruments._left = left;
         instruments._OK = ok;
