@@ -85,6 +85,7 @@ public static class InSalon
         instruments.scrollGlassesPanel = AccessoryPanel("GlassesPanel", typeof(GlassesPanelController), "Glasses");
         instruments.colorPanel = Build.UI("ColourPanel", canvas, 0f, -570f, typeof(Animator));
         ColourPanelController colourPanel = instruments.colorPanel.Add<ColourPanelController>();
+        colourPanel.animation = instruments.colorPanel.GetComponent<Animator>();
         for (int i = 0; i < colours.Length; i++)
             colourPanel.Set(colours[i], Build.Button(colours[i].Substring(1), instruments.colorPanel.transform, -500f + 100f * i, 0f));
 
@@ -99,7 +100,7 @@ public static class InSalon
         components.Shower = World.Asset(() => Build.Object("Shower", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Line = World.Asset(() => Build.Object("Scissors", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Dust = Particles("Dust");
-        components._minLength = 0.3f;
+        components._minLength = 0.05f;
         components._maxLength = 1.5f;
         components._growingSpeed = 0.05f;
         components._cutSpeed = 0.1f;
