@@ -121,7 +121,7 @@ public static class InSalon
         components.Shower = World.Asset(() => Build.Object("Shower", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Line = World.Asset(() => Build.Object("Scissors", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Dust = Particles("Dust");
-        components._minLength = 0.3f;
+        components._minLength = 0.05f;
         components._maxLength = 1.5f;
         components._growingSpeed = 0.05f;
         components._cutSpeed = 0.1f;
