@@ -25,7 +25,7 @@ public static class InSalon
         salon.light2 = Build.Object("Light2", null, 3f, 6f);
         salon.light.SetActive(false);
         salon.light2.SetActive(false);
-        salon.explosionPrefab = Particles("Explosion", typeof(DestroyParticles));
+        salon.explosionPrefab = Assets.Explosion;
         GameObject stars = Build.Object("Stars", null, 0f, 0f, typeof(ParticleSystem));
 
         Transform canvas = Build.Canvas();
@@ -114,13 +114,13 @@ public static class InSalon
         accessory.GetComponent<Image>().enabled = false;
         components.Accessory = accessory;
         components.Stars = stars.GetComponent<ParticleSystem>();
-        components.HairPart = World.Asset(() => Build.Object("HairPart", null, 0f, 0f, typeof(SpriteRenderer), typeof(HairPartDestroyer)));
-        components.foamBrefab = World.Asset(() => Foam());
+        components.HairPart = Assets.HairPart;
+        components.foamBrefab = Assets.Foam;
         components.Dryer = World.Asset(() => Build.Object("Dryer", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Wind = World.Asset(() => Build.Object("Wind", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Shower = World.Asset(() => Build.Object("Shower", null, 0f, 0f, typeof(SpriteRenderer)));
         components.Line = World.Asset(() => Build.Object("Scissors", null, 0f, 0f, typeof(SpriteRenderer)));
-        components.Dust = Particles("Dust");
+        components.Dust = World.Asset(() => Build.Object("Dust", null, 0f, 0f, typeof(ParticleSystem)));
         components._minLength = 0.05f;
         components._maxLength = 1.5f;
         components._growingSpeed = 0.05f;
@@ -128,19 +128,6 @@ public static class InSalon
         components._rotationSpeed = 0.1f;
         components._stragihtCurlSprite = Assets.Sprite("straight curl", 0.4f, 1.5f, 0.5f, 0f);
         components._screwedCurlSprite = Assets.Sprite("screwed curl", 0.4f, 1.5f, 0.5f, 0f);
-    }
-
-    static GameObject Particles(string name, params Type[] components)
-    {
-        return World.Asset(() => Build.Object(name, null, 0f, 0f, new[] { typeof(ParticleSystem) }.Concat(components).ToArray()));
-    }
-
-    static GameObject Foam()
-    {
-        GameObject foam = Build.Object("Foam", null, 0f, 0f, typeof(Animator), typeof(BubbleDectroyer));
-        foam.tag = "Foam";
-        Build.Sprite(foam, "bubble");
-        return foam;
     }
 
     // A panel of three ties, bows or glasses to pick, tagged with the kind the client wears them as.
