@@ -48,6 +48,18 @@ public static class Host
 
     public static void Command(string line)
     {
+        try
+        {
+            Run(line);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
+        {
+            Report("cannot read: " + line);
+        }
+    }
+
+    static void Run(string line)
+    {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string args = line.Substring(words[0].Length).Trim();
         switch (words[0])
