@@ -93,9 +93,8 @@ public class LeaveTests
         Assert.Equal(Host.Find("out_pos_partner").transform.position, partner.transform.position);
         Assert.Contains("Happy", Person("RacoonBoy").triggers);
         Host.Wait(3.5f);
-        // PurchaseScene is asked for; it loads where its builder is registered
-        Assert.Matches(@"\[sound\] audience\n(\[scene\] PurchaseScene|\[error\] Scene 'PurchaseScene' couldn't)", Play.Output);
-        Assert.Equal(0, World.Errors);
+        Assert.Equal("PurchaseScene", World.ActiveScene);
+        Play.NoErrors();
     }
 
     [Fact]

@@ -16,10 +16,10 @@ public class PurchaseTests
         Assert.Equal(Vector3.one, Host.Find("Pannel").transform.localScale);
         foreach (string way in new[] { "Blocker", "Close", "Buy" })
             Host.Play("click " + way + "\nwait 0.1\nscene PurchaseScene\nwait 0.3");
-        Play.InOrder("[sound] Purchase Russian", "OutSalon", "[sound] Purchase English", "OutSalon", "purchase of SKU_ADMOB asked, not paid", "OutSalon");
+        Play.InOrder("[sound] Purchase Russian", "[scene] OutSalon", "[sound] Purchase English", "[scene] OutSalon", "purchase of SKU_ADMOB asked, not paid", "[scene] OutSalon");
         Assert.Equal(20, MainGameController.Instance.countClientToCompare);
         Assert.False(BillingManager.IsProductPurchased(BillingManager.Products.SKU_ADMOB));
-        Assert.Equal(0, World.Errors);
+        Play.NoErrors();
     }
 
     [Fact]
