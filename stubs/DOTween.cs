@@ -25,10 +25,6 @@ namespace DG.Tweening
         internal TweenCallback onComplete;
         internal Sequence owner;
 
-        public bool IsActive() { return !killed; }
-
-        public bool IsPlaying() { return !killed && !paused; }
-
         public void Kill(bool complete = false)
         {
             if (killed)
@@ -37,10 +33,6 @@ namespace DG.Tweening
                 Goto(Length);
             killed = true;
         }
-
-        public void Pause() { paused = true; }
-
-        public void Play() { paused = false; }
 
         internal float Length { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -108,33 +100,18 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
-        float lastStart;
 
         internal Sequence() { ease = Ease.Linear; }
 
         public Sequence Append(Tween tween) { return Insert(duration, tween); }
-
-        public Sequence Join(Tween tween) { return Insert(lastStart, tween); }
 
         public Sequence Insert(float atPosition, Tween tween)
         {
             DOTween.tweens.Remove(tween);
             tween.owner = this;
             items.Add(new KeyValuePair<float, Tween>(atPosition, tween));
-            lastStart = atPosition;
             duration = Mathf.Max(duration, atPosition + tween.delay + tween.Length);
             return this;
-        }
-
-        public Sequence AppendInterval(float interval)
-        {
-            duration += interval;
-            return this;
-        }
-
-        public Sequence AppendCallback(TweenCallback callback)
-        {
-            return Insert(duration, new Tweener { onComplete = callback });
         }
 
         float last = -1f;

@@ -186,8 +186,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { parameters[name] = value; }
 
         public float GetFloat(string name) { return parameters.TryGetValue(name, out float value) ? value : 0f; }
-
-        public void SetBool(string name, bool value) { parameters[name] = value ? 1f : 0f; }
     }
 
     public class AudioClip : Object
@@ -294,7 +292,6 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = -1;
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
         {

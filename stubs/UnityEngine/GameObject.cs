@@ -112,8 +112,6 @@ namespace UnityEngine
             return World.Objects().FirstOrDefault(go => go.tag == tag && go.activeInHierarchy);
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return World.Objects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
@@ -213,7 +211,5 @@ namespace UnityEngine
         public void CancelInvoke() { World.CancelInvoke(this, null); }
 
         public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
     }
 }

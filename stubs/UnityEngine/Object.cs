@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public int GetInstanceID() { return id; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public override bool Equals(object other) { return (other == null || other is Object) && this == (Object)other; }
@@ -81,8 +79,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { World.Print(message == null ? "Null" : message.ToString()); }
-
-        public static void LogWarning(object message) { World.Print("[warning] " + message); }
 
         public static void LogError(object message) { World.Print("[error] " + message); }
     }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
@@ -50,8 +49,6 @@ namespace UnityEngine
         static Vector3 pointer;
 
         public static Vector3 mousePosition { get; private set; }
-
-        public static int touchCount { get { return held ? 1 : 0; } }
 
         public static void SetPointer(Vector3 screenPosition, bool pressed)
         {
@@ -94,7 +91,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main
@@ -185,10 +181,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key) { Values.Remove(key); }
-
-        public static void DeleteAll() { Values.Clear(); }
-
         public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 
         public static int GetInt(string key, int defaultValue = 0)
@@ -196,8 +188,6 @@ namespace UnityEngine
             int value;
             return HasKey(key) && int.TryParse(Values[key], NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
-
-        public static void SetFloat(string key, float value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 
         public static float GetFloat(string key, float defaultValue = 0f)
         {

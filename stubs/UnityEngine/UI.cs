@@ -22,8 +22,6 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToList())
@@ -67,8 +65,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class Image : Graphic
