@@ -159,7 +159,7 @@ public static class Host
         }
     }
 
-    static PointerEventData Pointer() { return new PointerEventData(EventSystem.current) { position = Camera.main.WorldToScreenPoint(pointer), pointerDrag = dragged }; }
+    static PointerEventData Pointer() { return new PointerEventData(EventSystem.current) { position = Camera.main.WorldToScreenPoint(pointer) }; }
 
     static void Click(string name)
     {

@@ -166,7 +166,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public GameObject pointerDrag;
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }

@@ -345,11 +345,6 @@ namespace UnityEngine
             invocations.RemoveAll(inv => inv.owner == owner && (method == null || inv.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Any(inv => inv.owner == owner && inv.method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (Invocation inv in invocations.OrderBy(i => i.at).ToList())
@@ -368,8 +363,6 @@ namespace UnityEngine
         // Scenes
 
         public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
-
-        internal static bool HasScene(string name) { return sceneBuilders.ContainsKey(name); }
 
         internal static AsyncOperation RequestScene(string name)
         {
