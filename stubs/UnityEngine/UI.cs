@@ -172,7 +172,6 @@ namespace UnityEngine.EventSystems
 
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
@@ -213,8 +212,6 @@ namespace UnityEngine.EventSystems
         public static bool pointerOnUI;
 
         void OnEnable() { current = this; }
-
-        public bool IsPointerOverGameObject() { return pointerOnUI; }
 
         public bool IsPointerOverGameObject(int pointerId) { return pointerOnUI; }
     }
