@@ -23,7 +23,6 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal bool independent, paused, killed, started, complete;
         internal TweenCallback onComplete;
-        internal Sequence owner;
 
         public void Kill(bool complete = false)
         {
@@ -108,7 +107,6 @@ namespace DG.Tweening
         public Sequence Insert(float atPosition, Tween tween)
         {
             DOTween.tweens.Remove(tween);
-            tween.owner = this;
             items.Add(new KeyValuePair<float, Tween>(atPosition, tween));
             duration = Mathf.Max(duration, atPosition + tween.delay + tween.Length);
             return this;
