@@ -204,8 +204,8 @@ public static class Host
         if (dragged == null)
             return;
         pointer = dragged.transform.position;
-        Send<IBeginDragHandler>(dragged, handler => handler.OnBeginDrag(Pointer()));
         Press(pointer, true, dragged.transform is RectTransform);
+        Send<IBeginDragHandler>(dragged, handler => handler.OnBeginDrag(Pointer()));
         Glide(to, () => Send<IDragHandler>(dragged, handler => handler.OnDrag(Pointer())));
         for (int i = 0; i < 40; i++)
         {

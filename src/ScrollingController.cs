@@ -348,6 +348,7 @@ public class ScrollingController : MonoBehaviour
 
         if (minObjNum < 0)
             minObjNum = 0;
+        lastMinObjNum = minObjNum;
 
         ColoredPoint(minObjNum/4);
 
@@ -379,6 +380,7 @@ public class ScrollingController : MonoBehaviour
 
         if (minObjNum > 12)
             minObjNum = 12;
+        lastMinObjNum = minObjNum;
 
         ColoredPoint(minObjNum/4);
 

@@ -90,7 +90,7 @@ public static class InSalon
         instruments.scrollBusiPanel = AccessoryPanel("BusiPanel", typeof(BusiCravatsPanelController), "Busi");
         instruments.scrollBantsPanel = AccessoryPanel("BantsPanel", typeof(BantsHatsPanelController), "Bant");
         instruments.scrollGlassesPanel = AccessoryPanel("GlassesPanel", typeof(GlassesPanelController), "Glasses");
-        instruments.colorPanel = Build.UI("ColourPanel", canvas, 0f, -570f, typeof(Animator));
+        instruments.colorPanel = Build.UI("ColourPanel", canvas, 0f, 600f, typeof(Animator));
         ColourPanelController colourPanel = instruments.colorPanel.Add<ColourPanelController>();
         colourPanel.animation = instruments.colorPanel.GetComponent<Animator>();
         GameObject colourScroll = Build.UI("ColourScroll", instruments.colorPanel.transform, 0f, 0f, typeof(ScrollRect));
