@@ -64,9 +64,13 @@ public class LeaveTests
     [Fact]
     public void RestartReloadsTheSalonAndDropsTheFinishedClient()
     {
-        MainGameController game = Salon(Personage.CatGirl, "click OK\nwait 2\nclick Restart\nwait 5");
+        MainGameController game = Salon(Personage.CatGirl, "click OK\nwait 2");
+        GameObject client = game.finishedClient;
+        Host.Play("click Restart\nwait 5");
         Assert.Equal("InSalon", World.ActiveScene);
         Assert.Null(game.finishedClient);
+        Assert.True(client == null);
+        Assert.Single(World.SceneObjects(), go => go.GetComponent<AHaracterController>() != null);
         Assert.True(game.firstPlay);
         Play.InOrder("[scene] InSalon", "[scene] InSalon");
         Play.NoErrors();

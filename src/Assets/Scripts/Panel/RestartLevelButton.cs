@@ -13,10 +13,10 @@ public class RestartLevelButton : ButtonClickHandler
         MainGameController.Instance.firstPlay = true;
         if (MainGameController.Instance.finishedClient != null)
         {
-
+            GameObject finishedClient = MainGameController.Instance.finishedClient;
             DOVirtual.DelayedCall(0.2f, () =>
             {
-                DestroyImmediate(MainGameController.Instance.finishedClient);
+                DestroyImmediate(finishedClient);
                 MainGameController.Instance.finishedClient = null;
             });
         }
