@@ -33,7 +33,12 @@ public class PurchaseTests
         Assert.True(Time.timeScale == 1f && AudioPlayer.Instance.IsSoundPlaying("hippiXixixi"));
         Host.Play("click RemoveAds\nwait 0.3\nclick Buy\nwait 0.3");
         Assert.Equal(1f, Time.timeScale);
-        Play.InOrder("[sound] Remove ads English", "[scene] Menu", "[sound] Remove ads English", "asked, not paid");
+        Host.Play("click RemoveAds\nwait 0.3");
+        Assert.Equal(Vector3.one, Host.Find("Pannel").transform.localScale);
+        Host.Play("click Close\nwait 0.3\nclick RemoveAds\nwait 0.3");
+        Assert.Equal(Vector3.one, Host.Find("Pannel").transform.localScale);
+        Host.Play("click Close\nwait 0.3");
+        Play.InOrder("[sound] Remove ads English", "[scene] Menu", "[sound] Remove ads English", "asked, not paid", "[sound] Remove ads English", "[sound] Remove ads English");
         try
         {
             BillingManager.SetPurchasedForTest(BillingManager.Products.SKU_ADMOB, true);

@@ -18,6 +18,7 @@ public class PurchaseController : MonoBehaviour
     private void Awake()
     {
         BillingManager.OnPurchaseSucceded += OnPurchaseSucceded;
+        PanelBuy.panelShow += OnPanelShow;
     }
     void Start()
     {
@@ -28,6 +29,12 @@ public class PurchaseController : MonoBehaviour
     private void OnDestroy()
     {
         BillingManager.OnPurchaseSucceded -= OnPurchaseSucceded;
+        PanelBuy.panelShow -= OnPanelShow;
+    }
+
+    void OnPanelShow(bool show)
+    {
+        panelShowed = show;
     }
 
     void OnPurchaseSucceded(BillingManager.Products product, bool is_consumable)
