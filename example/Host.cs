@@ -228,7 +228,7 @@ public static class Host
         Press(pointer, false, false);
     }
 
-    // Makes a request of the game's ads bridge as the game would (a children's game: child-directed, for families).
+    // Makes a request of the game's ads bridge as the game would.
     static bool Ads(string[] w)
     {
         bool home = w.Length == 3 && w[2] == "home" || w.Length == 2 && w[1] == "home";
@@ -237,7 +237,6 @@ public static class Host
         bool place = w.Length == 4 && w[1] == "refresh" && Enum.TryParse(w[2], out pos) && Enum.TryParse(w[3], out size);
         switch (string.Join(" ", w.Take(place ? 2 : w.Length)))
         {
-            case "init": AdsInterop.OnInitialiseAds?.Invoke(ManagerGoogle.Instance.IsAdmobEnabled(), true, true); break;
             case "banner show": case "banner show home": AdsInterop.OnShowBannerAd?.Invoke(home); break;
             case "banner hide": AdsInterop.OnHideBannerAd?.Invoke(); break;
             case "banner refresh" when place: AdsInterop.OnRefreshBannerAd?.Invoke(pos, size); break;

@@ -17,7 +17,7 @@ public class AdsTests
         FirebaseManager.FetchData();
         try
         {
-            Play.Boot("ads init\nads banner show\nads banner hide\nads banner show\nads banner hide\nads banner show");
+            Play.Boot("wait 0.02\nads banner show\nads banner hide\nads banner show\nads banner hide\nads banner show");
         }
         finally
         {
@@ -30,13 +30,21 @@ public class AdsTests
     }
 
     [Fact]
-    public void WithoutAReadyProviderAdsCloseAtOnceAndDisableAndEnableReachEveryProvider()
+    public void AdsStartAtBootWithoutAReadyProviderTheyCloseAtOnceABuyDisablesEveryProviderAndEnableReachesEach()
     {
-        Play.Boot("ads interstitial\nads rewarded\nads init");
-        Play.InOrder("Ads: interstitial closed", "Ads: rewarded closed", "NeatPlug: init", "GoogleAds: init", "HomeAds: init");
+        Play.Boot("ads interstitial\nads rewarded\nwait 0.02");
+        Play.InOrder("Ads: interstitial closed", "Ads: rewarded closed", "NeatPlug: init, ads_enabled = True, children_tagged = True, for_families = True", "GoogleAds: init", "HomeAds: init");
         Assert.Contains("ids HOMEADS_BANNER_ID = YOUR_HOMEADS_BANNER_ID, HOMEADS_INTERSTITIAL_ID = YOUR_HOMEADS_INTERSTITIAL_ID", Play.Output);
 
-        Host.Play("ads disable\nads interstitial\nads rewarded");
+        try
+        {
+            BillingManager.SetPurchasedForTest(BillingManager.Products.SKU_ADMOB, true);
+            Host.Play("ads banner show\nads interstitial\nads rewarded");
+        }
+        finally
+        {
+            BillingManager.SetPurchasedForTest(BillingManager.Products.SKU_ADMOB, false);
+        }
         Assert.Equal(3, Lines("available False").Count(l => l.StartsWith("Ads: banner")));
         Assert.Empty(Lines(": show"));
         Assert.Equal(2, Lines("Ads: interstitial closed").Length);
