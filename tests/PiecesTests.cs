@@ -7,15 +7,14 @@ using Xunit;
 public class PiecesTests
 {
     [Fact]
-    public void SparksFollowTheMovingFingerAndTheLineSwitchesOffOnceTheFingerIsLifted()
+    public void SparksFollowEveryStrokeOfTheFingerAtAnyTime()
     {
-        Play.Boot("down -3 2\nmove 0 4\nwait 0.2");
+        Play.Boot("wait 1\ndown -3 2\nmove 0 4\nwait 0.2");
         GameObject[] stars = World.SceneObjects().Where(go => go.name == "Stars(Clone)").ToArray();
         Assert.Equal(10, stars.Length);
         Assert.True(stars.Last().transform.position == new Vector3(0f, 4f, -1f));
-        Assert.True(Host.Find("DrawLine").activeSelf);
-        Host.Play("up\nwait 0.2");
-        Assert.False(Host.Find("DrawLine").activeSelf);
+        Host.Play("up\nwait 1\ndown 0 0\nmove 2 2\nup");
+        Assert.Equal(20, World.SceneObjects().Count(go => go.name == "Stars(Clone)"));
         Play.NoErrors();
     }
 

@@ -105,7 +105,7 @@ public class DrawLine : MonoBehaviour
         }
         else
         {
-            gameObject.SetActive(false);
+            lineRnd.enabled = false;
         }
     }
 }
