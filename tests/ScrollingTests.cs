@@ -57,15 +57,15 @@ public class ScrollingTests
     }
 
     [Fact]
-    public void ADragPagesTheBarAfterAPressAboveItAndAfterArrowTapsAndTheColourStripCanBeDragged()
+    public void ADragPagesTheBarAfterAPressAboveItAndAfterArrowTapsAndTheColourStripCanBeDraggedAfterATap()
     {
         Salon();
         Host.Play("down 0 2\nup\ndrag Bar -4 -8.54\ndrop Bar\nwait 1");
         Assert.Equal("4 .o.. < >", Bar());
         Host.Play("click Right\nwait 1\nclick Right\nwait 1\ndrag Bar 2 -8.54\ndrop Bar\nwait 1.5");
         Assert.Equal("8 ..o. < >", Bar());
-        Host.Play("click Paint\ndrag ColourScroll -3 6.25\ndrop ColourScroll\nwait 2");
-        Assert.Equal(3, (int)Math.Round(-X("Colours") / 100));
+        Host.Play("click Paint\nclick ColourRight\nwait 2.5\ndrag ColourScroll -3 6.25\ndrop ColourScroll\nwait 2");
+        Assert.Equal(4, (int)Math.Round(-X("Colours") / 100));
         Play.NoErrors();
     }
 

@@ -52,11 +52,7 @@ public static class InSalon
         scrolling.buttons = buttons;
         scrolling.scroll = bar.GetComponent<ScrollRect>();
         scrolling.scroll.content = scrolling.panel;
-        EventTrigger barDrag = bar.Add<EventTrigger>();
-        barDrag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.BeginDrag });
-        barDrag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.EndDrag });
-        barDrag.triggers[0].callback.AddListener(data => scrolling.StartDrag());
-        barDrag.triggers[1].callback.AddListener(data => scrolling.EndDrag());
+        Build.DragTrigger(bar, scrolling.StartDrag, scrolling.EndDrag);
         Button right = Build.Button("Right", canvas, 480f, -820f);
         Button left = Build.Button("Left", canvas, -480f, -820f);
         right.onClick.AddListener(scrolling.ToRightScrollTap);
@@ -103,6 +99,7 @@ public static class InSalon
         colourScrolling.buttons = strip.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
         colourScrolling.scroll = colourScroll.GetComponent<ScrollRect>();
         colourScrolling.scroll.content = colourScrolling.panel;
+        Build.DragTrigger(colourScroll, colourScrolling.StartDrag, colourScrolling.EndDrag);
         Button colourRight = Build.Button("ColourRight", instruments.colorPanel.transform, 600f, 0f);
         Button colourLeft = Build.Button("ColourLeft", instruments.colorPanel.transform, -600f, 0f);
         colourRight.onClick.AddListener(colourScrolling.ToRightScrollTap);
