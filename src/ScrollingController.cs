@@ -72,7 +72,7 @@ public class ScrollingController : MonoBehaviour
             
             Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-            if (touchPosition.y < -3.4f)
+            if (touchPosition.y < -3.4f && canScroll)
             {
                 EnableScrollrect();
             }

@@ -12,7 +12,7 @@ public class AdsTests
     public void ProvidersComeInTheRemoteOrderWithoutRepeatsAndEveryThirdBannerIsAHouseAd()
     {
         string file = Path.Combine(Path.GetTempPath(), "salon-remote-" + Guid.NewGuid().ToString("N") + ".txt");
-        File.WriteAllText(file, "PROVIDERS_ORDER=GoogleAds,HomeAds,GoogleAds,NeatPlug");
+        File.WriteAllText(file, "PROVIDERS_ORDER=GoogleAds,HomeAds,GoogleAds,AdColony,NeatPlug");
         Environment.SetEnvironmentVariable("REMOTE_CONFIG_FILE", file);
         FirebaseManager.FetchData();
         try

@@ -38,6 +38,9 @@ public class HairToolTests
         Assert.True(c[1].GetComponent<SpriteRenderer>().enabled);
         Assert.InRange(c[1].localScale.y, 1f, 1.5f);
         Assert.InRange(c[2].localScale.y, 1.4f, 1.5f);
+        c[2].eulerAngles = Vector3.zero; // a curl standing straight up is cut where the scissors are too
+        Host.Play($"click Cut\ndown {At(c[2], 0.5f)}\nup");
+        Assert.InRange(c[2].localScale.y, 0.5f, 1f);
         Play.InOrder("[sound] noznizi", "[sound] maleNedovolnyi", "[sound] mashinka", "[sound] balzam", "[sound] maleAmaze");
         Play.NoErrors();
     }
@@ -67,7 +70,8 @@ public class HairToolTests
     [Fact]
     public void StraightenerCurlerAndPaintRestyleCurlsAndTheElixirSwapsTheHairstyle()
     {
-        Transform[] c = Salon(Personage.DogBoy);
+        Transform[] c = Salon(Personage.HrinoBoy);
+        Assert.Equal(-5f, Host.Find("HrinoBoy(Clone)").transform.position.y); // the rhino sits higher than the others
         Host.Play($"click Straight\ndown {At(c[0], 0.5f)}\nup\nclick Screw\ndown {At(c[1], 0.5f)}\nup");
         Assert.Equal(new[] { "straight curl", "screwed curl", "curl" }, c.Select(curl => curl.GetComponent<SpriteRenderer>().sprite.name));
         Host.Play($"click Paint\nclick red\ndown {At(c[2], 0.5f)}\nup\nclick magenta\ndown {At(c[0], 0.5f)}\nup");

@@ -50,7 +50,9 @@ public class ScrollingTests
         Host.Play("drag Bar 4 -8.54\ndrop Bar\nwait 1");
         Assert.Equal("0 o... >", Bar());
 
-        Host.Play("click OK\ndrag Bar -4 -8.54\ndrop Bar\nwait 1\nclick Right");
+        Host.Play("click OK\ndrag Bar -4 -8.54");
+        Assert.Equal("0 o... >", Bar());
+        Host.Play("drop Bar\nwait 1\nclick Right");
         Assert.Equal("0 o... >", Bar());
         Assert.Contains("[host] Right is not interactable", Play.Output);
         Play.NoErrors();

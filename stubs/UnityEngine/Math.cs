@@ -524,6 +524,8 @@ namespace UnityEngine
             this.height = height;
         }
 
+        public Vector2 size { get { return new Vector2(width, height); } }
+
         public bool Contains(Vector2 point)
         {
             return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;

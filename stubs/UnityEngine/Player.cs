@@ -70,6 +70,8 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 
+        public static int touchCount { get { return held ? 1 : 0; } }
+
         public static Touch GetTouch(int index)
         {
             TouchPhase phase = !held ? TouchPhase.Ended : !wasHeld ? TouchPhase.Began : TouchPhase.Moved;

@@ -197,7 +197,7 @@ public class InSalonSceneController : MonoBehaviour {
 
 			if (Input.GetMouseButtonDown (0)) {
 
-				if (!EventSystem.current.IsPointerOverGameObject (Input.GetTouch (0).fingerId)) {
+				if (!EventSystem.current.IsPointerOverGameObject (Input.touchCount > 0 ? Input.GetTouch (0).fingerId : -1)) {
 
 					Collider2D[] tHitList = Physics2D.OverlapPointAll(tPos, 1024	);
 

@@ -40,7 +40,7 @@ public class RandomCharacterSelectionInSalon : MonoBehaviour
 		{
 			client = Instantiate(temp, MainGameController.Instance.clientPos, Quaternion.identity) as GameObject;
 
-			if (client.name.Equals("HrinoBoy"))
+			if (temp.name.Equals("HrinoBoy"))
 			{
 				client.transform.position = new Vector3(0.31f, -5f, 0f);
 			}

@@ -65,6 +65,7 @@ public class APanelController : MonoBehaviour
         if (show && !isShowed)
         {
             startTimer = true;
+            ResetTimer();
             isShowed = true;
 
             animation.ResetTrigger("Hide");
@@ -95,6 +96,7 @@ public class APanelController : MonoBehaviour
         if (show && !isShowed)
         {
             startTimer = true;
+            ResetTimer();
             isShowed = true;
 
             animation.ResetTrigger("Hide");

@@ -38,7 +38,7 @@ public class HairStartInform : MonoBehaviour
         {
             point = sprite.bounds.center - sprite.bounds.extents;
         }
-        else if (transform.eulerAngles.z <= 90 && transform.eulerAngles.z >0)
+        else if (transform.eulerAngles.z <= 90 && transform.eulerAngles.z >= 0)
         {
             point = new Vector3(sprite.bounds.center.x - sprite.bounds.extents.x, sprite.bounds.center.y + sprite.bounds.extents.y);
         }

@@ -9,7 +9,7 @@ namespace FenveFen
 		{
 			Vector2 center = new Vector2 (0.5f, 0.5f);
 			Vector2 shift = center - rectTransform.pivot;
-			Vector2 size = rectTransform.sizeDelta;
+			Vector2 size = rectTransform.rect.size;
 			Vector3 scale = rectTransform.localScale;
 
 			rectTransform.pivot = center;

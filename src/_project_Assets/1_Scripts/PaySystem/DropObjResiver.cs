@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 public class DropObjResiver : MonoBehaviour, IDropHandler, IPointerDownHandler
 {
-	public GameObject itemPosition => transform.childCount < 0 ? transform.GetChild(0).gameObject : null;
+	public GameObject itemPosition => transform.childCount > 0 ? transform.GetChild(0).gameObject : null;
 
 	public void OnPointerDown(PointerEventData eventData)
 	{

@@ -99,7 +99,14 @@ namespace FenveFen
 
         private void OnEnable()
         {
-            Initialize();
+            if (Instance != this)
+            {
+                return;
+            }
+            if (ad_providers == null)
+            {
+                Initialize();
+            }
             SubscribeListeners();
         }
 

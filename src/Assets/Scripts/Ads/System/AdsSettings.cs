@@ -97,7 +97,11 @@ namespace FenveFen
                 string[] providers_str = providers_order_str.Split(',');
                 for (int i = 0; i < providers_str.Length; i++)
                 {
-                    prov_order_lst.Add((AdNetwork)System.Enum.Parse(typeof(AdNetwork), providers_str[i].ToString()));
+                    AdNetwork network;
+                    if (System.Enum.TryParse(providers_str[i], out network))
+                    {
+                        prov_order_lst.Add(network);
+                    }
                 }
             }
 
@@ -149,7 +153,7 @@ namespace FenveFen
             PlayerPrefs.Save();
         }
 
-        public static void ReadFromString(this float target, string val)
+        public static void ReadFromString(this ref float target, string val)
         {
             float tmp;
             if (float.TryParse(val, out tmp))
@@ -158,7 +162,7 @@ namespace FenveFen
             }
         }
 
-        public static void ReadFromString(this bool target, string val)
+        public static void ReadFromString(this ref bool target, string val)
         {
             bool tmp;
             if (!string.IsNullOrEmpty(val) && bool.TryParse(val, out tmp))
@@ -167,7 +171,7 @@ namespace FenveFen
             }
         }
 
-        public static void ReadFromString(this int target, string val)
+        public static void ReadFromString(this ref int target, string val)
         {
             int tmp;
             if (!string.IsNullOrEmpty(val) && int.TryParse(val, out tmp))
