@@ -326,6 +326,9 @@ public class ScrollingController : MonoBehaviour
 
     public void ToLeftScrollTap()
     {
+        if (!canScroll)
+            return;
+
         if(startScroll != null)
             startScroll(false);
 
@@ -358,6 +361,9 @@ public class ScrollingController : MonoBehaviour
 
     public void ToRightScrollTap()
     {
+        if (!canScroll)
+            return;
+
         if (startScroll != null)
             startScroll(false);
 
