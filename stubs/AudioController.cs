@@ -5,7 +5,7 @@ public static class AudioController
 {
     public static float musicVolume = 1f;
 
-    public static void PlayMusic(string audioID, Transform parentObj = null)
+    public static void PlayMusic(string audioID)
     {
         World.Print("[music] " + audioID);
     }

@@ -64,12 +64,6 @@ public class AudioPlayer : MonoBehaviour
         }
     }
 
-    // stop all sounds; they stop at once, the fade time is not used
-    public void Stop(float fade)
-    {
-        Stop();
-    }
-
     public void Stop()
     {
         foreach (var source in sounds.Keys)

@@ -20,7 +20,7 @@ public class OutInStreetSceneController : MonoBehaviour
 
     void Start()
     {
-        AudioPlayer.Instance.Stop(0f);
+        AudioPlayer.Instance.Stop();
         AudioController.ReleaseStreams();
         AudioController.PlayMusic("Loop 7 song");
         AudioController.SetMusicVolume(0.3f);

@@ -28,7 +28,7 @@ public class OutInStreetSceneController2 : MonoBehaviour
     
     void Start()
     {
-        AudioPlayer.Instance.Stop(0f);
+        AudioPlayer.Instance.Stop();
         AudioController.ReleaseStreams();
         AudioController.PlayMusic("Loop 7 song");
         AudioController.SetMusicVolume(0.3f);
@@ -197,7 +197,7 @@ public class OutInStreetSceneController2 : MonoBehaviour
     {
         AudioPlayer.Instance.Stop("tolpa vozle dvery");
         
-        AudioPlayer.Instance.Play("audience", 0f, false);
+        AudioPlayer.Instance.Play("audience");
         for (int i = 0; i < listOfAllPersons.Count; i++)
         {
             if (currentPartner.name.Equals((listOfAllPersons[i].name)) == false)

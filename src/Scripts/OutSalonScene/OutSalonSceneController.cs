@@ -35,7 +35,7 @@ public class OutSalonSceneController : MonoBehaviour
 
     void Start()
     {
-        AudioPlayer.Instance.Stop(0f);
+        AudioPlayer.Instance.Stop();
         AudioController.ReleaseStreams();
         AudioController.PlayMusic("Loop 6 song");
         AudioController.SetMusicVolume(1.0f);
@@ -63,7 +63,7 @@ public class OutSalonSceneController : MonoBehaviour
     float RandPhrase()
     {
         var index = UnityEngine.Random.Range(0, startSounds.Length);
-        float time = AudioPlayer.Instance.Play(startSounds[index], 0f, false);
+        float time = AudioPlayer.Instance.Play(startSounds[index]);
         return time;
     }
 

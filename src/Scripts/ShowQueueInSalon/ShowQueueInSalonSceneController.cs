@@ -9,14 +9,14 @@ public class ShowQueueInSalonSceneController : MonoBehaviour
     
     void Start()
     {
-        AudioPlayer.Instance.Stop(0f);
+        AudioPlayer.Instance.Stop();
         AudioController.ReleaseStreams();
         AudioController.PlayMusic("Loop 6 song");
         
         AudioPlayer.Instance.Play("tolpa vozle dvery", 0f, true);
 
         MainGameController.Instance.finishedClient = null;
-        var length = AudioPlayer.Instance.Play("hp-4", 0f, false);
+        var length = AudioPlayer.Instance.Play("hp-4");
 
         PrototypeHelpers.ChangeLevel(Scenes.AuntCat, length + 2f);
 

@@ -9,30 +9,30 @@ public class AuntCatSceneController : MonoBehaviour
 
 	void Start()
 	{
-		AudioPlayer.Instance.Stop(0f);
+		AudioPlayer.Instance.Stop();
 		AudioController.ReleaseStreams();
 
-		AudioController.PlayMusic("Loop 6 song", null);
+		AudioController.PlayMusic("Loop 6 song");
 		AudioController.SetMusicVolume(1f);
 		MainGameController.Instance.myltPlayed = true;
 		MainGameController.Instance.finishedClient = null;
 
 		if (MainGameController.Instance.firstPlayAuntCat)
         {
-			float temp= AudioPlayer.Instance.Play("hp-3", 0f, false);
+			float temp= AudioPlayer.Instance.Play("hp-3");
 			MainGameController.Instance.firstPlayAuntCat = false;
 			PrototypeHelpers.ChangeLevel(FenveFen.Scenes.ShowQueueInSalon, temp+2);
 		}
         else
         {
 			animatorHippi.SetTrigger("Idle");
-			float curTemp = AudioPlayer.Instance.Play("hp-5", 0f, false);
+			float curTemp = AudioPlayer.Instance.Play("hp-5");
 			DOVirtual.DelayedCall(curTemp, () =>
 			{
 				DropKey();
 				DOVirtual.DelayedCall(4, () =>
 				{ 
-					float temp = AudioPlayer.Instance.Play("hp-6", 0f, false);
+					float temp = AudioPlayer.Instance.Play("hp-6");
 					PrototypeHelpers.ChangeLevel(FenveFen.Scenes.OutSalon, temp+1);
 				});
 			});
