@@ -19,21 +19,20 @@ public class AuntCatSceneController : MonoBehaviour
 
 		if (MainGameController.Instance.firstPlayAuntCat)
         {
-			float temp= AudioPlayer.Instance.Play("hp-3");
+			float length = AudioPlayer.Instance.Play("hp-3");
 			MainGameController.Instance.firstPlayAuntCat = false;
-			PrototypeHelpers.ChangeLevel(FenveFen.Scenes.ShowQueueInSalon, temp+2);
+			PrototypeHelpers.ChangeLevel(FenveFen.Scenes.ShowQueueInSalon, length + 2);
 		}
         else
         {
 			animatorHippi.SetTrigger("Idle");
-			float curTemp = AudioPlayer.Instance.Play("hp-5");
-			DOVirtual.DelayedCall(curTemp, () =>
+			float length = AudioPlayer.Instance.Play("hp-5");
+			DOVirtual.DelayedCall(length, () =>
 			{
 				DropKey();
 				DOVirtual.DelayedCall(4, () =>
 				{ 
-					float temp = AudioPlayer.Instance.Play("hp-6");
-					PrototypeHelpers.ChangeLevel(FenveFen.Scenes.OutSalon, temp+1);
+					PrototypeHelpers.ChangeLevel(FenveFen.Scenes.OutSalon, AudioPlayer.Instance.Play("hp-6") + 1);
 				});
 			});
 		}

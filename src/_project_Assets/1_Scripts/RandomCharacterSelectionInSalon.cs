@@ -34,13 +34,13 @@ public class RandomCharacterSelectionInSalon : MonoBehaviour
 	{
 		pathClients = "Clients/" + MainGameController.Instance.currentClient.ToString();
 
-		Object temp = Resources.Load(pathClients);
+		Object prefab = Resources.Load(pathClients);
 
-		if (temp != null)
+		if (prefab != null)
 		{
-			client = Instantiate(temp, MainGameController.Instance.clientPos, Quaternion.identity) as GameObject;
+			client = Instantiate(prefab, MainGameController.Instance.clientPos, Quaternion.identity) as GameObject;
 
-			if (temp.name.Equals("HrinoBoy"))
+			if (prefab.name.Equals("HrinoBoy"))
 			{
 				client.transform.position = new Vector3(0.31f, -5f, 0f);
 			}

@@ -52,9 +52,9 @@ public class GlassesPanelController : APanelController
     {
         int children = childHolder.transform.childCount;
 
-        for (int num = 0; num < children; num++)
+        for (int i = 0; i < children; i++)
         {
-            buttonsGlasses.Add(childHolder.transform.GetChild(num).gameObject);
+            buttonsGlasses.Add(childHolder.transform.GetChild(i).gameObject);
         }
 
         InSalonSceneController.Instance.SetCurrentButtonsGlasses(buttonsGlasses);

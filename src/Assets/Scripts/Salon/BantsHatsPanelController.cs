@@ -56,13 +56,13 @@ public class BantsHatsPanelController : APanelController {
 	{
 
 
-		string hats = "Accessory/girls/bants";
-		string bants = "Accessory/boys/shlaps";
+		string bants = "Accessory/girls/bants";
+		string hats = "Accessory/boys/shlaps";
 		if (clientSex == Sex.female)
 		{
 			
 			
-			imgBants = Resources.LoadAll<Sprite>(hats);
+			imgBants = Resources.LoadAll<Sprite>(bants);
 
 			for (int i = 0; i < buttonsBantsHats.Count; i++)
 			{
@@ -72,7 +72,7 @@ public class BantsHatsPanelController : APanelController {
 		else
 		{
 			
-			imgHats = Resources.LoadAll<Sprite>(bants);
+			imgHats = Resources.LoadAll<Sprite>(hats);
 			for (int i = 0; i < buttonsBantsHats.Count; i++)
 			{
 				buttonsBantsHats[i].GetComponent<AccessoryController>().SetChildImg(imgHats[i]);
