@@ -47,8 +47,7 @@ public class ScrollingController : MonoBehaviour
 
         canScroll = true;
         startPointsColor = points[0].color;
-        int buttonsCount = buttons.Length;
-        distance = new float[buttonsCount];
+        distance = new float[buttons.Length];
 
         objDistance = (int)Mathf.Abs(buttons[1].GetComponent<RectTransform>().anchoredPosition.x - buttons[0].GetComponent<RectTransform>().anchoredPosition.x);
 

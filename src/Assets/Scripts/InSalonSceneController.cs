@@ -352,7 +352,7 @@ public class InSalonSceneController : MonoBehaviour {
 
 	public void PlayExplosionAndSetHairstyle () {
 
-		explosion = Instantiate (explosionPrefab) as GameObject;
+		explosion = Instantiate (explosionPrefab);
 		explosion.GetComponent<ParticleSystem>().Play();
 
 		if(tapOnElixir != null) {
@@ -717,10 +717,9 @@ public class InSalonSceneController : MonoBehaviour {
 
 			Vector3 accSartPosition = dragableAccessory.gameObject.GetComponent<AccessoryController>().GetStartPos().position;
 
-			GameObject startB = dragableAccessory.gameObject;
 			dragableAccessory.gameObject.GetComponent<AccessoryController> ().DeactivateButton ();
 			
-			startButton = startB;
+			startButton = dragableAccessory.gameObject;
 			
 			startAccessoryPos = accSartPosition;
 			currentAccessory.gameObject.transform.position = accSartPosition;

@@ -74,7 +74,7 @@ public class DrawLine : MonoBehaviour
             // Sparks from a point to a point
             if (pointsList.Count < 20)
             {
-                ParticleSystem obj = Instantiate(stars_1, pos, stars_1.transform.rotation) as ParticleSystem;
+                Instantiate(stars_1, pos, stars_1.transform.rotation);
             }
         }
         #endregion

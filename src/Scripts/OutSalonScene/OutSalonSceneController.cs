@@ -63,8 +63,7 @@ public class OutSalonSceneController : MonoBehaviour
     float RandPhrase()
     {
         var index = UnityEngine.Random.Range(0, startSounds.Length);
-        float time = AudioPlayer.Instance.Play(startSounds[index]);
-        return time;
+        return AudioPlayer.Instance.Play(startSounds[index]);
     }
 
     void StartBormot()

@@ -46,8 +46,7 @@ public class PaySceneController : MonoBehaviour
 
     public bool IsItInRangeOfPrise(int value)
     {
-        int tmp = currentValue + value;
-        if (tmp > priseRand)
+        if (currentValue + value > priseRand)
         {
             return false;
         }

@@ -19,8 +19,7 @@ public class ScrollingColourController : MonoBehaviour
     bool goToPos;
     void Start()
     {
-        int buttonsLength = buttons.Length;
-        distance = new float[buttonsLength];
+        distance = new float[buttons.Length];
         objDistance = (int)Mathf.Abs(buttons[1].GetComponent<RectTransform>().anchoredPosition.x - buttons[0].GetComponent<RectTransform>().anchoredPosition.x);
     }
 

@@ -136,8 +136,7 @@ public class HairHippi : MonoBehaviour
     {
         hippiAnimator.SetTrigger("talk");
         int rand = Random.Range(0, 2);
-        float time = rand == 0 ? AudioPlayer.Instance.Play("hp-1") : AudioPlayer.Instance.Play("hp-2");
-        return time;
+        return rand == 0 ? AudioPlayer.Instance.Play("hp-1") : AudioPlayer.Instance.Play("hp-2");
     }
 
     void PlayRandAnim()

@@ -543,7 +543,7 @@ public class Hair : MonoBehaviour
             {
                 countBubbles++;
                 int rand = Random.Range(0, 360);
-                GameObject foam = (GameObject)Instantiate(foamBrefab, mousePos, Quaternion.identity);
+                GameObject foam = Instantiate(foamBrefab, mousePos, Quaternion.identity);
                 foam.transform.SetParent(hairTouched.gameObject.transform);
                 foam.transform.eulerAngles = new Vector3(0, 0, rand);
                 foam.transform.localScale = new Vector3(2f, 2f, 1f);
