@@ -27,7 +27,7 @@ public class ScrollingController : MonoBehaviour
     private int objDistance;
     private int minObjNum;
     private int lastMinObjNum;
-    private int indexCar;
+    private int targetIndex;
     private bool goToPos;
     private bool canScroll;
     void Awake()

@@ -15,7 +15,7 @@ public class ScrollingColourController : MonoBehaviour
     bool drugging;
     int objDistance;
     int minObjNum;
-    int indexCar;
+    int targetIndex;
     bool goToPos;
     void Start()
     {
@@ -82,7 +82,7 @@ public class ScrollingColourController : MonoBehaviour
 
         if (goToPos)
         {
-            LerpToPos(indexCar * -objDistance);
+            LerpToPos(targetIndex * -objDistance);
         }
     }
 
@@ -131,12 +131,12 @@ public class ScrollingColourController : MonoBehaviour
 
         if (minObjNum > 0)
         {
-            indexCar = minObjNum - 1;
+            targetIndex = minObjNum - 1;
             goToPos = true;
         }
         else
         {
-            indexCar = 0;
+            targetIndex = 0;
             goToPos = true;
         }
     }
@@ -158,12 +158,12 @@ public class ScrollingColourController : MonoBehaviour
 
         if (minObjNum < buttons.Length - 1)
         {
-            indexCar = minObjNum + 1;
+            targetIndex = minObjNum + 1;
             goToPos = true;
         }
         else
         {
-            indexCar = buttons.Length - 1;
+            targetIndex = buttons.Length - 1;
             goToPos = true;
         }
     }
